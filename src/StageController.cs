@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class StageController : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}
