@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class ScrollViewController : MonoBehaviour
 {
     public static ScrollViewController _instance;
-    List<GunObject> gunObject = new List<GunObject>();
+    List<GunData> gunObject = new List<GunData>();
 
 	// Use this for initialization
 	void Start ()
@@ -24,9 +24,9 @@ public class ScrollViewController : MonoBehaviour
     void LoadGunData()
     {
         string[] strs = Resources.Load("GunData", typeof(TextAsset)).ToString().Split('\n');
-        // One GunObject is created before the loop, so every list entry refers to the same object
+        // One GunData is created before the loop, so every list entry refers to the same object
         // holding the last row.
-        GunObject gun = new GunObject();
+        GunData gun = new GunData();
         // Row 0 is the header and is skipped.
         for (int i = 1; i < strs.Length; i++)
         {
