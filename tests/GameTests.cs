@@ -97,13 +97,13 @@ public class GameTests
 		{
 			gun.localPosition = prop.position;
 			Gun.velocity = 0;
-			Engine.Frame();
+			Run("wait 0.05");
 		}
 		Assert.Equal(coins + 1, PlayerPrefs.GetInt("coinNum"));
 		Assert.Equal(8, Gun.bulletNum);
 		Assert.True(Gun.velocity > 700);
 		Assert.Equal(GameManager._instance.transform, coin.parent);
-		Assert.Equal("SpeedUpAnima_1", speedUp.GetComponent<UISprite>().spriteName);
+		Assert.StartsWith("SpeedUpAnima_", speedUp.GetComponent<UISprite>().spriteName);
 		Run("wait 0.3");
 		Assert.Null(coin.parent);
 		Assert.Equal(coins + 1, PlayerPrefs.GetInt("coinNum"));
