@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -27,10 +28,10 @@ public class GunController : MonoBehaviour {
 		// Line 0 of GunData is a header, so gun N is read from line N + 1.
 		string[] strs = Resources.Load("GunData", typeof(TextAsset)).ToString().Split('\n');
 		string[] strs2 = strs[PlayerPrefs.GetInt("gunNum") + 1].Split(',');
-		firingRate = float.Parse(strs2[3]);
-		speed = float.Parse(strs2[4]);
-		gravity = float.Parse(strs2[5]);
-		whirlingTime = float.Parse(strs2[8]);
+		firingRate = float.Parse(strs2[3], CultureInfo.InvariantCulture);
+		speed = float.Parse(strs2[4], CultureInfo.InvariantCulture);
+		gravity = float.Parse(strs2[5], CultureInfo.InvariantCulture);
+		whirlingTime = float.Parse(strs2[8], CultureInfo.InvariantCulture);
 		clipSize = int.Parse(strs2[9]);
 		bulletNum = clipSize;
 		fireTime = firingRate;

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 /// <summary>
@@ -122,13 +123,13 @@ public class MenuController : MonoBehaviour {
         }
 
         //射速
-        gunData.firingRate = float.Parse(strs2[3]);
+        gunData.firingRate = float.Parse(strs2[3], CultureInfo.InvariantCulture);
         //速度
-        gunData.speed = float.Parse(strs2[4]);
+        gunData.speed = float.Parse(strs2[4], CultureInfo.InvariantCulture);
         //重力
-        gunData.gravity = float.Parse(strs2[5]);
+        gunData.gravity = float.Parse(strs2[5], CultureInfo.InvariantCulture);
         //转动速度
-        gunData.whirlingTime = float.Parse(strs2[8]);
+        gunData.whirlingTime = float.Parse(strs2[8], CultureInfo.InvariantCulture);
         //弹夹大小
         gunData.clipSize = int.Parse(strs2[9]);
         //价格

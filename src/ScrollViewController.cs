@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 public class ScrollViewController : MonoBehaviour
@@ -24,23 +25,21 @@ public class ScrollViewController : MonoBehaviour
     void LoadGunData()
     {
         string[] strs = Resources.Load("GunData", typeof(TextAsset)).ToString().Split('\n');
-        // One GunData is created before the loop, so every list entry refers to the same object
-        // holding the last row.
-        GunData gun = new GunData();
         // Row 0 is the header and is skipped.
         for (int i = 1; i < strs.Length; i++)
         {
+            GunData gun = new GunData();
             string[] strs2 = strs[i].Split(',');
             gun.id = int.Parse(strs2[0]);
             gun.name = strs2[1];
             //射速
-            gun.firingRate = float.Parse(strs2[3]);
+            gun.firingRate = float.Parse(strs2[3], CultureInfo.InvariantCulture);
             //速度
-            gun.speed = float.Parse(strs2[4]);
+            gun.speed = float.Parse(strs2[4], CultureInfo.InvariantCulture);
             //重力
-            gun.gravity = float.Parse(strs2[5]);
+            gun.gravity = float.Parse(strs2[5], CultureInfo.InvariantCulture);
             //转动速度
-            gun.whirlingTime = float.Parse(strs2[8]);
+            gun.whirlingTime = float.Parse(strs2[8], CultureInfo.InvariantCulture);
             //弹夹大小
             gun.clipSize = int.Parse(strs2[9]);
             //价格

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,24 @@ public class MenuTests
 		Assert.Equal("Pistol", Text("GunNameLabel"));
 		Assert.True(Shown("PlayBtn"));
 		Assert.False(Shown("PriceBtn") || Shown("MoneyBtn") || Shown("VideoBtn"));
+	}
+
+	[Fact]
+	public void AnyLocaleReadsTheGunDataAlike()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try
+		{
+			Open(0);
+			Assert.True(Shown("PlayBtn"));
+			Run("click PlayBtn", "wait 0.6", "click Tap", "wait 0.35", "click Tap");
+			Assert.Equal(6, GunController._instance.bulletNum);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
