@@ -74,10 +74,9 @@ public class MenuController : MonoBehaviour {
 
         // The selected cell sits at x = -gunID * cellWidth, the same rule ScrollViewController
         // uses when it snaps.
-        Transform ScrollView = transform.Find("ScrollView");
         // Example: gunID 3 with cellWidth 200 gives target.x = -600.
-        ScrollView.GetComponent<SpringPanel>().target.x = -gunID * ScrollView.GetComponent<UIGrid>().cellWidth;
-        ScrollView.GetComponent<SpringPanel>().enabled = true;
+        objScrollView.GetComponent<SpringPanel>().target.x = -gunID * objScrollView.GetComponent<UIGrid>().cellWidth;
+        objScrollView.GetComponent<SpringPanel>().enabled = true;
         
         LoadGunData();
     }

@@ -30,7 +30,6 @@ public class StageItem : MonoBehaviour {
 			if(t >= tSize)
 			{
 				t = 0;
-				Transform[] trs = transform.GetComponentsInChildren<Transform>();
 				// With every prop gone, the stage piece destroys itself and the loop ends.
 				if(transform.childCount == 0)
 				{
