@@ -33,7 +33,7 @@ public class MenuController : MonoBehaviour {
     Transform objAvaulableBtn;
     Transform objChallengesBtn;
     Transform objADSBtn;
-    Transform objCiecleBG;
+    Transform objCircleBG;
     float animaTimeSize = 0.23f;
     GunData gunData;
     int coinNum;
@@ -47,7 +47,7 @@ public class MenuController : MonoBehaviour {
         _instance = this;
         objScrollView = transform.Find("ScrollView");
         objSettingView = transform.Find("SettingView");
-        objCiecleBG = transform.Find("CircleBG");
+        objCircleBG = transform.Find("CircleBG");
         objTitle = transform.Find("Title");
         objGunNameLabel = transform.Find("GunNameLabel");
         objSettingBtn = transform.Find("SettingBtn");
@@ -363,7 +363,7 @@ public class MenuController : MonoBehaviour {
     //缩小消失
     public void MenuRetract()
     {
-        TweenScale.Begin(objCiecleBG.gameObject, animaTimeSize, Vector3.zero);
+        TweenScale.Begin(objCircleBG.gameObject, animaTimeSize, Vector3.zero);
         TweenAlpha.Begin(objGunNameLabel.gameObject, animaTimeSize, 0, 0);
         TweenPosition.Begin(objGunNameLabel.gameObject, animaTimeSize, objGunNameLabel.transform.localPosition + Vector3.up * 100);
         TweenAlpha.Begin(objTitle.gameObject, animaTimeSize, 0, 0);
@@ -415,7 +415,7 @@ public class MenuController : MonoBehaviour {
     //消失但不改背景
     public void InMenuMenuRetract()
     {
-        TweenScale.Begin(objCiecleBG.gameObject, animaTimeSize, Vector3.zero);
+        TweenScale.Begin(objCircleBG.gameObject, animaTimeSize, Vector3.zero);
         TweenAlpha.Begin(objGunNameLabel.gameObject, animaTimeSize, 0, 0);
         TweenPosition.Begin(objGunNameLabel.gameObject, animaTimeSize, objGunNameLabel.transform.localPosition + Vector3.up * 100);
         TweenAlpha.Begin(objTitle.gameObject, animaTimeSize, 0, 0);
