@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static MenuTests;
 
-/// <summary>Jobs 6 to 10: a round started from the menu's PlayBtn.</summary>
+/// <summary>A round started from the menu's PlayBtn.</summary>
 public class GameTests
 {
 	readonly Transform gun;

@@ -5,7 +5,7 @@ using Xunit;
 // The engine stand-in is one static world, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1 to 5 through the start's scenes and typed commands.</summary>
+/// <summary>The menu through the start's scenes and typed commands.</summary>
 public class MenuTests
 {
 	public MenuTests()
